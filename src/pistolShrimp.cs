@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behavior yet and can be attached without side effects.
+/// </summary>
+public class PistolShrimp : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
