@@ -124,11 +124,11 @@ public class Player : MonoBehaviour
             }
         }
         else{
-            // The flag stays set for the whole coroutine, so this branch can run on every fixed
-            // step during those 5 seconds.
+            // The flag stays set for the whole coroutine, so straight moves keep the slowed pace
+            // during those 5 seconds.
             if (plasticcollision == true)
             {
-                StartCoroutine(MyCoroutine());
+                speed = 0.5f;
                 
             }
             else
@@ -153,6 +153,7 @@ public class Player : MonoBehaviour
             // Costs as much as one food restores, and bypasses the zero floor of DecreaseHunger.
             hunger = hunger - 5;
             plasticcollision = true;
+            StartCoroutine(MyCoroutine());
         }
         if (other.gameObject.CompareTag("Tr1"))
         {
