@@ -16,6 +16,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public static float hunger;
     private bool plasticcollision;
+    private Coroutine slowdown;
     // Start is called before the first frame update
     void Start()
     {
@@ -153,7 +154,9 @@ public class Player : MonoBehaviour
             // Costs as much as one food restores, and bypasses the zero floor of DecreaseHunger.
             hunger = hunger - 5;
             plasticcollision = true;
-            StartCoroutine(MyCoroutine());
+            // A new hit restarts the 5 seconds, so an earlier hit's coroutine can't end it early.
+            if (slowdown != null) StopCoroutine(slowdown);
+            slowdown = StartCoroutine(MyCoroutine());
         }
         if (other.gameObject.CompareTag("Tr1"))
         {

@@ -102,6 +102,11 @@ public class JobTests
         Assert.Equal(0.75f, Speed);
         Host.Command("run 60 D");
         Assert.Equal(3, Moved("run 50 D"), 3);
+        // A second hit within the 5 seconds slows for 5 seconds from that hit.
+        Host.Command("touch Plastic");
+        Host.Command("run 150 D");
+        Host.Command("touch Plastic");
+        Assert.Equal(2.45f, Moved("run 245 D"), 3);
     }
 
     [Fact]

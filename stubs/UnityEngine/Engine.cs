@@ -70,6 +70,8 @@ namespace UnityEngine
                 waiting.Add((owner, routine, now + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
+        internal static void Stop(IEnumerator routine) => waiting.RemoveAll(w => w.routine == routine);
+
         internal static void Send(MonoBehaviour behaviour, string methodName, params object[] args) =>
             behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, args);
     }

@@ -89,7 +89,18 @@ namespace UnityEngine
         }
 
         /// <summary>Runs the routine up to its first yield; the frame loop resumes it when its wait has passed.</summary>
-        public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Engine.Resume(this, routine);
+            return new Coroutine { routine = routine };
+        }
+
+        public void StopCoroutine(Coroutine routine) => Engine.Stop(routine.routine);
+    }
+
+    public class Coroutine
+    {
+        internal IEnumerator routine;
     }
 
     /// <summary>Position, rotation and scale. A parent's position adds to the object's own.</summary>
