@@ -49,14 +49,14 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i< enNum; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
+                Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
                 
             }
             // Plastic always outnumbers enemies by four in each wave.
             for(int i = 0; i< enNum+4; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(plasticPrefab, spawnPosition, transform.rotation);
+                Instantiate(plasticPrefab, spawnPosition, transform.rotation);
                 
             }
             // Every wave adds a fixed 6 food regardless of enNum. Four waves give exactly 24, the
@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i<6; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(foodPrefab, spawnPosition, transform.rotation);
+                Instantiate(foodPrefab, spawnPosition, transform.rotation);
                 
             }
             // The flag is set and the trigger deactivated after spawning, so any later call
@@ -82,20 +82,20 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i< enNum; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
+                Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
                 
             }
 
             for(int i = 0; i< enNum+4; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(plasticPrefab, spawnPosition, transform.rotation);
+                Instantiate(plasticPrefab, spawnPosition, transform.rotation);
                 
             }
             for(int i = 0; i<6; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(1, 14));
-                GameObject newObject = Instantiate(foodPrefab, spawnPosition, transform.rotation);
+                Instantiate(foodPrefab, spawnPosition, transform.rotation);
                 
             }
             t2 = true;
@@ -111,20 +111,20 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i< enNum; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
+                Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
                 
             }
 
             for(int i = 0; i< enNum+4; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(plasticPrefab, spawnPosition, transform.rotation);
+                Instantiate(plasticPrefab, spawnPosition, transform.rotation);
                 
             }
             for(int i = 0; i<6; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(-1, -21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(foodPrefab, spawnPosition, transform.rotation);
+                Instantiate(foodPrefab, spawnPosition, transform.rotation);
                 
             }
             t3 = true;
@@ -140,20 +140,20 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i< enNum; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
+                Instantiate(enemy1Prefab, spawnPosition, transform.rotation);
                 
             }
 
             for(int i = 0; i< enNum+4; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(plasticPrefab, spawnPosition, transform.rotation);
+                Instantiate(plasticPrefab, spawnPosition, transform.rotation);
                 
             }
             for(int i = 0; i<6; i++)
             {
                 Vector2 spawnPosition = new Vector2(Random.Range(1, 21), Random.Range(-10, -25));
-                GameObject newObject = Instantiate(foodPrefab, spawnPosition, transform.rotation);
+                Instantiate(foodPrefab, spawnPosition, transform.rotation);
                 
             }
             t4 = true;
