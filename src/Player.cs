@@ -156,7 +156,7 @@ public class Player : MonoBehaviour
             plasticcollision = true;
             // A new hit restarts the 5 seconds, so an earlier hit's coroutine can't end it early.
             if (slowdown != null) StopCoroutine(slowdown);
-            slowdown = StartCoroutine(MyCoroutine());
+            slowdown = StartCoroutine(PlasticSlowdown());
         }
         if (other.gameObject.CompareTag("Tr1"))
         {
@@ -195,7 +195,7 @@ public class Player : MonoBehaviour
     /// Slows the turtle to 0.5 for 5 seconds, then sets it to 2 and clears the plastic flag. The
     /// next fixed step without a diagonal restores 3.
     /// </summary>
-    IEnumerator MyCoroutine()
+    IEnumerator PlasticSlowdown()
     {
         // Wait for five seconds.
         speed = 0.5f;
