@@ -9,12 +9,12 @@ using Xunit;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/jobs.md, each from the game scene that the example's menu loads.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, each from the game scene that the example's menu loads.</summary>
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Host.Boot();
